@@ -15,9 +15,7 @@ public class Timer : MonoBehaviour
     void Update()
     {
         
-        float t = Time.timeSinceLevelLoad;
-        string minutes = (t).ToString();
-        timer.text = minutes;
+        timer.text = Time.timeSinceLevelLoad.ToString();
         
     }
 }
