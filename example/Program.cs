@@ -1,5 +1,5 @@
-// The engine's part of running the game on the stand-in (stubs/UnityEngine): builds scenes 0-4 as
-// ../shared/JOBS.md lists them, calls Start and Update, and clicks the button named on each line of input.
+// The engine's part of running the game on the stand-in (stubs/UnityEngine): builds scenes 0-4 (menu, red,
+// blue and golden game, score screen), calls Start and Update, and clicks the button named on each line of input.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs of ../shared/JOBS.md, played through example/'s scenes as a player clicks them.
+// The game, played through example/'s scenes as a player clicks them.
 public class GameTests
 {
     public GameTests()
